@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class BrakePoint : MonoBehaviour {
+
+	public int speedCar;
+	public int speedBot;
+
+	void Start () {
+	}
+}
