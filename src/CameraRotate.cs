@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class InterfacesCamera : MonoBehaviour
+public class CameraRotate : MonoBehaviour
 {
 	public Transform target;
 	private bool stanga = true;
