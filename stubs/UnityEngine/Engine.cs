@@ -47,7 +47,7 @@ namespace UnityEngine
 			Application.loadedLevelName = scenes[index];
 			building = true;
 			try { buildScene(index); } finally { building = false; }
-			foreach (MonoBehaviour b in Live<MonoBehaviour>(false).Where(b => !b.awoken).ToList())
+			foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>().Where(b => !b.awoken).ToList())
 			{
 				b.awoken = true;
 				Send(b, "Awake");
