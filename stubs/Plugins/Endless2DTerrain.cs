@@ -28,7 +28,7 @@ namespace Endless2DTerrain {
 			int semn = LevelManager.currentSemn;
 			if (!TerrainManager.genereazaSemn && semn < LevelManager.arrayDistanta.Length && front >= LevelManager.arrayDistanta[semn])
 				TerrainManager.genereazaSemn = true;
-			if (!recordRaised && GeneralScript.bestRecordDistance > 0 && front >= GeneralScript.bestRecordDistance)
+			if (!recordRaised && front >= GeneralScript.bestRecordDistance)
 				recordRaised = TerrainManager.genereazaSemnRecord = true;
 		}
 	}
