@@ -116,11 +116,10 @@ public class RaceTests
 		Assert.True(Shown("Pause"));
 		// the system gives the sound back: the music turned off goes quiet again; the race pauses on the return to the app
 		GeneralScript.soundManagerRef.playLoopSounds();
-		Action<bool> appPause = s => typeof(LevelManager).GetMethod("OnApplicationPause", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(Game.Get<LevelManager>("LevelManager"), new object[] { s });
-		appPause(true);
+		Engine.ApplicationPause(true);
 		Assert.False(Game.Playing("GameSound"));
 		Assert.False(Shown("PauseMenu"));
-		appPause(false);
+		Engine.ApplicationPause(false);
 		Assert.True(Shown("PauseMenu"));
 		Assert.Equal(0, Time.timeScale);
 		Assert.Empty(Engine.errors);

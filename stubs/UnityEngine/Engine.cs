@@ -56,6 +56,12 @@ namespace UnityEngine
 			if (notify) foreach (MonoBehaviour b in Live<MonoBehaviour>()) Send(b, "OnLevelWasLoaded", index);
 		}
 
+		// the app goes to the background (true) or comes back (false)
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (MonoBehaviour b in Live<MonoBehaviour>()) Send(b, "OnApplicationPause", paused);
+		}
+
 		internal static IEnumerable<T> LiveComponents<T>() where T : Component
 		{
 			return objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToList();
