@@ -18,6 +18,8 @@ public class Host
 		Engine.scenes = new[] { "Start", "Interfaces", "Level1" };
 		Engine.buildScene = Build;
 		Engine.LoadLevel(0, false);
+		// the first frame runs before the user can act, as the game shows before a click
+		Frame();
 	}
 
 	// scene 0 holds what Interfaces holds, plus the objects that live through the whole game
