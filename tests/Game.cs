@@ -55,6 +55,9 @@ public static class Game
 		else host.Act("touch " + name);
 	}
 
+	public static bool Shown(string name) { return GameObject.Find(name); }
+	public static string Text(string name) { return Get<TextMesh>(name).text; }
+
 	public static T Get<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 
 	public static bool Playing(string sound)

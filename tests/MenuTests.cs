@@ -1,11 +1,10 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class MenuTests
 {
-	static bool On(string name) { return GameObject.Find(name); }
-	static string Text(string name) { return Game.Get<TextMesh>(name).text; }
 	static GeneralScript General { get { return Game.Get<GeneralScript>("GeneralScript"); } }
 	static ButtonsManager Buttons { get { return Game.Get<ButtonsManager>("GeneralScript"); } }
 
@@ -27,8 +26,8 @@ public class MenuTests
 		Assert.Contains("EnterGame:02", GA.API.Design.events);
 		Assert.Empty(Engine.errors);
 		Game.Start(false, Game.Prefs("FirstTime=0", "stopMusic=1"));
-		Assert.True(On("button_Continue"));
-		Assert.False(On("button_Arcade"));
+		Assert.True(Shown("button_Continue"));
+		Assert.False(Shown("button_Arcade"));
 		Assert.False(Game.Playing("MenuSound"));
 		Assert.Empty(Engine.errors);
 	}
@@ -39,10 +38,10 @@ public class MenuTests
 		Host host = Game.Start();
 		AdmobAd.bannerShown = false;
 		host.Click("button_Arcade");
-		Assert.True(On("Loading(Clone)"));
+		Assert.True(Shown("Loading(Clone)"));
 		host.Wait(0.7f);
-		Assert.False(On("Loading(Clone)") || On("Title(Clone)") || On("TitleScreen(Clone)"));
-		Assert.True(On("Upgrade(Clone)") && On("UpgradeDecor(Clone)") && On("Intro(Clone)"));
+		Assert.False(Shown("Loading(Clone)") || Shown("Title(Clone)") || Shown("TitleScreen(Clone)"));
+		Assert.True(Shown("Upgrade(Clone)") && Shown("UpgradeDecor(Clone)") && Shown("Intro(Clone)"));
 		Assert.True(Game.Get<CameraRotate>("Main CameraAll").enabled);
 		Assert.False(Game.Get<SmoothFollowTitle>("Main CameraAll").enabled || AdmobAd.bannerShown);
 		host.Wait(1);
@@ -52,8 +51,8 @@ public class MenuTests
 		host = Game.Start(false, Game.Prefs("FirstTime=0"));
 		host.Click("button_Continue");
 		host.Wait(0.7f);
-		Assert.True(On("Upgrade(Clone)"));
-		Assert.False(On("Intro(Clone)") || On("Title(Clone)"));
+		Assert.True(Shown("Upgrade(Clone)"));
+		Assert.False(Shown("Intro(Clone)") || Shown("Title(Clone)"));
 		Assert.Equal("Upgrade", General.currentInterface);
 		Assert.Empty(Engine.errors);
 	}
@@ -65,7 +64,7 @@ public class MenuTests
 		host.Click("button_Arcade");
 		host.Wait(1);
 		host.Click("CloseIntro");
-		Assert.False(On("Intro(Clone)"));
+		Assert.False(Shown("Intro(Clone)"));
 		Assert.Equal(0, General.firstTime);
 		Assert.False(Buttons.interfataDeschisa);
 		Assert.Empty(Engine.errors);
@@ -76,28 +75,28 @@ public class MenuTests
 	{
 		Host host = Game.Upgrade(false, Game.Prefs("totalCoinsForSpent=50"));
 		host.Click("Bodykit");
-		Assert.True(On("PopUpBuy(Clone)"));
+		Assert.True(Shown("PopUpBuy(Clone)"));
 		host.Click("NoBuy");
-		Assert.False(On("PopUpBuy(Clone)"));
+		Assert.False(Shown("PopUpBuy(Clone)"));
 		Assert.Equal(50, General.totalCoinsForSpent);
 		Assert.Equal(2, General.caroserieUpgrade);
 		host.Click("Bodykit");
 		host.Click("YesBuy");
-		Assert.False(On("PopUpBuy(Clone)"));
+		Assert.False(Shown("PopUpBuy(Clone)"));
 		Assert.Equal(30, General.totalCoinsForSpent);
 		Assert.Equal(3, General.caroserieUpgrade);
 		Assert.True(Game.Get<CameraAnimationUpgrade>("Main CameraAll").cameraInAnimation);
 		host.Click("Fuel");
-		Assert.False(On("PopUpBuy(Clone)"));
-		Assert.True(On("Caroserie2"));
+		Assert.False(Shown("PopUpBuy(Clone)"));
+		Assert.True(Shown("Caroserie2"));
 		host.Wait(0.6f);
 		Assert.False(Game.Get<CameraAnimationUpgrade>("Main CameraAll").cameraInAnimation);
-		Assert.True(On("Caroserie3") && On("Motor5") && On("RoataFL5"));
-		Assert.False(On("Caroserie2") || On("Motor4") || On("RoataFL4"));
+		Assert.True(Shown("Caroserie3") && Shown("Motor5") && Shown("RoataFL5"));
+		Assert.False(Shown("Caroserie2") || Shown("Motor4") || Shown("RoataFL4"));
 		Assert.Equal("Bodykit3", Game.Get<Renderer>("Bodykit").material.name);
 		Assert.Equal("Fuel2", Game.Get<Renderer>("Fuel").material.name);
 		host.Click("Fuel");
-		Assert.True(On("PopUpBuy(Clone)"));
+		Assert.True(Shown("PopUpBuy(Clone)"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -107,17 +106,17 @@ public class MenuTests
 		Host host = Game.Upgrade();
 		host.Click("button_PlaySelect");
 		host.Wait(1);
-		Assert.True(On("CarSelect(Clone)") && On("SelectBike(Clone)"));
-		Assert.False(On("Upgrade(Clone)"));
+		Assert.True(Shown("CarSelect(Clone)") && Shown("SelectBike(Clone)"));
+		Assert.False(Shown("Upgrade(Clone)"));
 		host.Click("button_Back");
 		host.Wait(1);
-		Assert.True(On("Upgrade(Clone)"));
-		Assert.False(On("CarSelect(Clone)") || On("SelectBike(Clone)"));
+		Assert.True(Shown("Upgrade(Clone)"));
+		Assert.False(Shown("CarSelect(Clone)") || Shown("SelectBike(Clone)"));
 		Assert.True(AdmobAd.bannerShown);
 		host.Click("button_Back");
 		host.Wait(0.7f);
-		Assert.True(On("Title(Clone)") && On("TitleScreen(Clone)"));
-		Assert.False(On("Upgrade(Clone)") || AdmobAd.bannerShown);
+		Assert.True(Shown("Title(Clone)") && Shown("TitleScreen(Clone)"));
+		Assert.False(Shown("Upgrade(Clone)") || AdmobAd.bannerShown);
 		Assert.Equal("TitleScreen", General.currentInterface);
 		Assert.True(Game.Get<SmoothFollowTitle>("Main CameraAll").enabled);
 		Assert.False(Game.Get<CameraRotate>("Main CameraAll").enabled);
@@ -148,11 +147,11 @@ public class MenuTests
 	{
 		Host host = Game.Start();
 		host.Act("press Escape");
-		Assert.True(On("ExitScreen(Clone)"));
-		Assert.False(On("Left") || On("Right"));
+		Assert.True(Shown("ExitScreen(Clone)"));
+		Assert.False(Shown("Left") || Shown("Right"));
 		host.Click("No");
-		Assert.False(On("ExitScreen(Clone)"));
-		Assert.True(On("Left") && On("Right"));
+		Assert.False(Shown("ExitScreen(Clone)"));
+		Assert.True(Shown("Left") && Shown("Right"));
 		host.Act("press Escape");
 		Assert.False(Application.quitting);
 		host.Click("Yes");
@@ -166,22 +165,22 @@ public class MenuTests
 		string prefs = Game.Prefs("combustibilUpgrade=0");
 		Host host = Game.Start(false, prefs);
 		host.Click("OptionsButton");
-		Assert.True(On("AudioMenu(Clone)") && On("StopMusic") && On("StopFx"));
-		Assert.False(On("PlayMusic") || On("PlayFx") || On("Left"));
+		Assert.True(Shown("AudioMenu(Clone)") && Shown("StopMusic") && Shown("StopFx"));
+		Assert.False(Shown("PlayMusic") || Shown("PlayFx") || Shown("Left"));
 		host.Click("StopMusic");
-		Assert.False(Game.Playing("MenuSound") || On("StopMusic"));
+		Assert.False(Game.Playing("MenuSound") || Shown("StopMusic"));
 		host.Click("PlayMusic");
-		Assert.True(Game.Playing("MenuSound") && On("StopMusic"));
+		Assert.True(Game.Playing("MenuSound") && Shown("StopMusic"));
 		host.Click("StopFx");
 		Assert.Equal(1, Buttons.stopFx);
-		Assert.False(Game.Playing("hitbutton") || On("StopFx"));
+		Assert.False(Game.Playing("hitbutton") || Shown("StopFx"));
 		host.Click("PlayFx");
 		Assert.Equal(0, Buttons.stopFx);
-		Assert.True(On("StopFx"));
+		Assert.True(Shown("StopFx"));
 		host.Click("StopMusic");
 		host.Click("OkSound");
-		Assert.False(On("AudioMenu(Clone)") || Buttons.interfataDeschisa);
-		Assert.True(On("Left") && On("Right"));
+		Assert.False(Shown("AudioMenu(Clone)") || Buttons.interfataDeschisa);
+		Assert.True(Shown("Left") && Shown("Right"));
 		host.Click("button_Arcade");
 		host.Wait(1);
 		host.Click("CloseIntro");
@@ -195,7 +194,7 @@ public class MenuTests
 		host = Game.Start(false, prefs);
 		Assert.False(Game.Playing("MenuSound"));
 		host.Click("OptionsButton");
-		Assert.True(On("PlayMusic") && On("StopFx"));
+		Assert.True(Shown("PlayMusic") && Shown("StopFx"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -207,10 +206,10 @@ public class MenuTests
 		Assert.Equal("42", Text("TotalCoinsStatistics"));
 		Assert.Equal("1234.6m", Text("TotalDistanceStatistics"));
 		Assert.Equal("567.5m", Text("BestDistanceStatistics"));
-		Assert.False(On("Left") || On("Right"));
+		Assert.False(Shown("Left") || Shown("Right"));
 		host.Click("OkStats");
-		Assert.False(On("StatsMenu(Clone)") || Buttons.interfataDeschisa);
-		Assert.True(On("Left") && On("Right"));
+		Assert.False(Shown("StatsMenu(Clone)") || Buttons.interfataDeschisa);
+		Assert.True(Shown("Left") && Shown("Right"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -302,7 +301,7 @@ public class MenuTests
 	{
 		Host host = Game.Start(true, Game.Prefs("totalCoinsForSpent=20"));
 		host.Click("button_Arcade");
-		Assert.False(On("Loading(Clone)"));
+		Assert.False(Shown("Loading(Clone)"));
 		host.Act("touch button_Arcade");
 		host.Wait(1);
 		host.Act("touch CloseIntro");
@@ -399,7 +398,7 @@ public class MenuTests
 		{
 			Host host = Game.Upgrade(false, Game.Prefs(level + prefs[0], "totalCoinsForSpent" + prefs[1]));
 			host.Click(button);
-			Assert.Equal(prefs[1] == "=50", On("PopUpBuy(Clone)"));
+			Assert.Equal(prefs[1] == "=50", Shown("PopUpBuy(Clone)"));
 			Assert.Empty(Engine.errors);
 		}
 	}
@@ -412,9 +411,9 @@ public class MenuTests
 		host.Wait(1);
 		Vector2 at = host.ScreenPoint("CloseIntro");
 		host.Tap(at + new Vector2(0, 30), at);
-		Assert.True(On("Intro(Clone)"));
+		Assert.True(Shown("Intro(Clone)"));
 		host.Tap(at + new Vector2(0, 29), at);
-		Assert.False(On("Intro(Clone)"));
+		Assert.False(Shown("Intro(Clone)"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -426,15 +425,15 @@ public class MenuTests
 		host.Wait(1);
 		host.Act("press Escape");
 		host.Wait(1);
-		Assert.True(On("Upgrade(Clone)"));
-		Assert.False(On("CarSelect(Clone)"));
+		Assert.True(Shown("Upgrade(Clone)"));
+		Assert.False(Shown("CarSelect(Clone)"));
 		host.Click("Fuel");
 		host.Act("press Escape");
-		Assert.False(On("Loading(Clone)"));
+		Assert.False(Shown("Loading(Clone)"));
 		host.Click("NoBuy");
 		host.Act("press Escape");
 		host.Wait(3.1f);
-		Assert.True(On("TitleScreen(Clone)"));
+		Assert.True(Shown("TitleScreen(Clone)"));
 		host.Act("press Escape");
 		host.Act("press Escape");
 		Assert.Single(Engine.Objects, o => o.name == "ExitScreen(Clone)");

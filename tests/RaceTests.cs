@@ -3,13 +3,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Game;
 
 public class RaceTests
 {
 	static Transform Car { get { return GameObject.Find("MainCar").transform; } }
 	static float Fuel { get { return Game.Get<TimeManager>("LevelManager").GetFloatTime(); } }
-	static string Text(string name) { return Game.Get<TextMesh>(name).text; }
-	static bool Shown(string name) { return GameObject.Find(name); }
 	static IEnumerable<string> Signs { get { return Engine.Objects.Where(o => o.name == "SemnDistanta(Clone)").Select(o => o.transform.position.x + " " + o.renderer.materials[0].name); } }
 
 	// frames of dt with the keys held, until the condition holds

@@ -66,9 +66,10 @@ namespace UnityEngine
 		{
 			return objects.Where(o => !o.destroyed && o.activeInHierarchy).SelectMany(o => o.components.OfType<T>()).Where(c => !c.destroyed).ToList();
 		}
-		internal static IEnumerable<T> Live<T>(bool awake = true) where T : Behaviour
+		// enabled, on active objects, awake
+		internal static IEnumerable<T> Live<T>() where T : Behaviour
 		{
-			return LiveComponents<T>().Where(b => b.enabled && (!awake || !(b is MonoBehaviour) || ((MonoBehaviour)(object)b).awoken));
+			return LiveComponents<T>().Where(b => b.enabled && (!(b is MonoBehaviour) || ((MonoBehaviour)(object)b).awoken));
 		}
 
 		public static void Frame(float dt)
