@@ -47,12 +47,7 @@ namespace UnityEngine
 			Application.loadedLevelName = scenes[index];
 			building = true;
 			try { buildScene(index); } finally { building = false; }
-			foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>().Where(b => !b.awoken).ToList())
-			{
-				b.awoken = true;
-				Send(b, "Awake");
-				if (b.enabled) Send(b, "OnEnable");
-			}
+			foreach (MonoBehaviour b in LiveComponents<MonoBehaviour>().Where(b => !b.awoken).ToList()) Awaken(b);
 			if (notify) foreach (MonoBehaviour b in Live<MonoBehaviour>()) Send(b, "OnLevelWasLoaded", index);
 		}
 
@@ -116,7 +111,7 @@ namespace UnityEngine
 					KeyValuePair<Collider, Collider> pair = new KeyValuePair<Collider, Collider>(t, c);
 					if (!t.bounds.Intersects(c.bounds)) touching.Remove(pair);
 					else if (touching.Add(pair) && t.enabled)
-						foreach (MonoBehaviour b in t.gameObject.components.OfType<MonoBehaviour>().Where(b => b.enabled).ToList()) Send(b, "OnTriggerEnter", c);
+						Tell(t.gameObject, "OnTriggerEnter", c);
 				}
 		}
 
@@ -126,14 +121,22 @@ namespace UnityEngine
 			RaycastHit hit;
 			GameObject over = cam && Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, Mathf.Infinity, ~0) ? hit.collider.gameObject : null;
 			if (over == mouseOver) return;
-			if (mouseOver) mouseOver.SendMessageQuiet("OnMouseExit");
+			if (mouseOver) Tell(mouseOver, "OnMouseExit");
 			mouseOver = over;
-			if (over) over.SendMessageQuiet("OnMouseEnter");
+			if (over) Tell(over, "OnMouseEnter");
 		}
 
-		static void SendMessageQuiet(this GameObject go, string message)
+		// a message to the enabled behaviours of one object
+		static void Tell(GameObject go, string message, params object[] args)
 		{
-			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.enabled && !b.destroyed).ToList()) Send(b, message);
+			foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.enabled && !b.destroyed).ToList()) Send(b, message, args);
+		}
+
+		// Awake once, then OnEnable when enabled, as a behaviour goes live
+		internal static void Awaken(MonoBehaviour b)
+		{
+			if (!b.awoken) { b.awoken = true; Send(b, "Awake"); }
+			if (b.enabled) Send(b, "OnEnable");
 		}
 
 		static void Kill(Object o)

@@ -84,12 +84,7 @@ namespace UnityEngine
 			c.gameObject = this;
 			components.Add(c);
 			MonoBehaviour b = c as MonoBehaviour;
-			if (b != null && activeInHierarchy && !Engine.building)
-			{
-				b.awoken = true;
-				Engine.Send(b, "Awake");
-				Engine.Send(b, "OnEnable");
-			}
+			if (b != null && activeInHierarchy && !Engine.building) Engine.Awaken(b);
 			return c;
 		}
 
@@ -122,11 +117,7 @@ namespace UnityEngine
 		// Awake and OnEnable for this object and its active children, as Unity does when an object goes live
 		internal void Wake()
 		{
-			Each(b => true, b =>
-			{
-				if (!b.awoken) { b.awoken = true; Engine.Send(b, "Awake"); }
-				if (b.enabled) Engine.Send(b, "OnEnable");
-			});
+			Each(b => true, Engine.Awaken);
 		}
 
 		void Each(Func<MonoBehaviour, bool> filter, Action<MonoBehaviour> act)
