@@ -1,5 +1,6 @@
 // The example host: plays Unity's part for Truck on the Run. It makes each scene's objects, runs frames of 1/30 s
-// and turns typed lines into a user's acts: click NAME, touch NAME, hold KEY|NAME SECONDS, press KEY, wait SECONDS, quit.
+// and turns typed lines into a user's acts: click NAME|TEXT, touch NAME, hold KEY|NAME SECONDS, press KEY, wait SECONDS, quit.
+// Given a test screen's name (Heyzaptest, TwitterSNSTest), it opens that screen as the only scene.
 using System;
 using System.IO;
 using System.Linq;
@@ -9,13 +10,14 @@ using Endless2DTerrain;
 public class Host
 {
 	public const float FrameTime = 1f / 30;
+	static readonly Type[] testScreens = { typeof(Heyzaptest), typeof(TwitterSNSTest) };
 	readonly bool touch;
 
-	public Host(bool touch, string prefsFile)
+	public Host(bool touch, string prefsFile, string testScreen = null)
 	{
 		this.touch = touch;
 		Engine.Reset(prefsFile);
-		Engine.scenes = new[] { "Start", "Interfaces", "Level1" };
+		Engine.scenes = testScreen == null ? new[] { "Start", "Interfaces", "Level1" } : new[] { testScreen };
 		Engine.buildScene = Build;
 		Engine.LoadLevel(0, false);
 		// the first frame runs before the user can act, as the game shows before a click
@@ -25,11 +27,13 @@ public class Host
 	// scene 0 holds what Interfaces holds, plus the objects that live through the whole game
 	void Build(int scene)
 	{
+		Type screen = testScreens.FirstOrDefault(t => t.Name == Engine.scenes[scene]);
+		if (screen != null) { Make(screen.Name, null, Vector3.zero).AddComponent(screen); return; }
 		if (scene == 2) { Level1(); return; }
 		GameObject all = Make("Main CameraAll", null, Vector3.zero);
-		// the title follows its car in the start scene; Interfaces turns it on only for the title
+		// the title follows its car in the start scene, the sweep runs in Interfaces; each scene's title turns them around
 		all.AddComponent<SmoothFollowTitle>().enabled = scene == 0;
-		all.AddComponent<CameraRotate>().enabled = false;
+		all.AddComponent<CameraRotate>().enabled = scene == 1;
 		all.AddComponent<CameraAnimationUpgrade>();
 		Make("Main Camera", all.transform, Vector3.zero, "MainCamera").AddComponent<Camera>();
 		if (scene == 1) return;
@@ -58,6 +62,9 @@ public class Host
 		Box(Make("Caroserie", car.transform, Vector3.zero, "Player"), new Vector3(3, 1, 1.5f));
 		Box(Make("RoataFL", Make("Suspensie", Make("Roti", car.transform, Vector3.zero).transform, Vector3.zero).transform, new Vector3(1, -0.6f, -0.8f), "Player"), new Vector3(0.8f, 0.8f, 0.3f));
 		Make("StartMesh", null, new Vector3(0, 0, 2));
+		// mines along the track: one in the body's path, one in the front wheels' path
+		Mine("Mine_Fire", Explosion.explosionType.Explosion_Fire, new Vector3(250, 0, 0));
+		Mine("Mine_Dirt", Explosion.explosionType.Explosion_Dirt, new Vector3(600, -0.8f, -0.8f));
 		Make("HUDFPS", null, Vector3.zero).AddComponent<HUDFPS>();
 		GameObject cam = Make("Main Camera", null, Vector3.zero, "MainCamera");
 		cam.AddComponent<Camera>();
@@ -65,6 +72,12 @@ public class Host
 		foreach (string text in new[] { "distantaText", "coinsText", "damageText", "timeText", "Countdown" })
 			Make(text, cam.transform, new Vector3(-0.5f, 0.5f, 1)).AddComponent<TextMesh>();
 		Make("baraFuel", cam.transform, new Vector3(0, 0.5f, 1));
+		GameObject panel = Make("HudPanelRight", cam.transform, new Vector3(0, 0, 1));
+		panel.transform.localScale = Vector3.one * 0.1f;
+		panel.AddComponent<MeshRenderer>();
+		HudPanelRightScript hud = panel.AddComponent<HudPanelRightScript>();
+		hud.distLatime = hud.distInaltime = 20;
+		Make("AlignRightSound", cam.transform, Vector3.zero).AddComponent<ArrangeRightSound>();
 		Button("Pause", cam.transform, new Vector3(0.8f, 0.45f, 1));
 		Transform pause = Make("PauseMenu", cam.transform, new Vector3(0, 0, 1)).transform;
 		Button("ResumeLevel", pause, new Vector3(0, 0.2f, 0));
@@ -80,11 +93,10 @@ public class Host
 		ArrangeRight arrangeRight = right.AddComponent<ArrangeRight>();
 		arrangeRight.screenHeight = false;
 		arrangeRight.varZ = 1;
-		int controls = LayerMask.NameToLayer("Controls");
-		Button("Left", left.transform, new Vector3(0.15f, 0.15f, 0)).layer = controls;
-		Button("Right", left.transform, new Vector3(0.35f, 0.15f, 0)).layer = controls;
-		Button("Brake", right.transform, new Vector3(-0.35f, 0.15f, 0)).layer = controls;
-		Button("Accelerate", right.transform, new Vector3(-0.15f, 0.15f, 0)).layer = controls;
+		Control("Left", left.transform, new Vector3(0.15f, 0.15f, 0));
+		Control("Right", left.transform, new Vector3(0.35f, 0.15f, 0));
+		Control("Brake", right.transform, new Vector3(-0.35f, 0.15f, 0));
+		Control("Accelerate", right.transform, new Vector3(-0.15f, 0.15f, 0));
 	}
 
 	static GameObject Make(string name, Transform parent, Vector3 localPosition, string tag = "Untagged")
@@ -107,6 +119,25 @@ public class Host
 		return go;
 	}
 
+	// a race control: a button on the Controls layer that shrinks while pressed
+	static void Control(string name, Transform parent, Vector3 localPosition)
+	{
+		GameObject go = Button(name, parent, localPosition);
+		go.layer = LayerMask.NameToLayer("Controls");
+		ButtonPressEffectTouch effect = go.AddComponent<ButtonPressEffectTouch>();
+		effect.scaleUp = go.transform.localScale.x;
+		effect.scaleDown = effect.scaleUp * 0.9f;
+	}
+
+	// a trigger that explodes when the car drives into it
+	static void Mine(string name, Explosion.explosionType kind, Vector3 position)
+	{
+		GameObject mine = Make(name, null, position);
+		Box(mine, Vector3.one * 0.3f);
+		mine.collider.isTrigger = true;
+		mine.AddComponent<Explosion>().explosion = kind;
+	}
+
 	public void Frame() { Engine.Frame(FrameTime); }
 
 	public void Wait(float seconds)
@@ -122,9 +153,11 @@ public class Host
 		return Camera.main.WorldToScreenPoint(go.transform.position);
 	}
 
+	// onto the OnGUI button with that text, else onto the object with that name
 	public void Click(string name)
 	{
-		Input.mousePosition = ScreenPoint(name);
+		Rect button;
+		Input.mousePosition = GUI.buttons.TryGetValue(name, out button) ? new Vector3(button.x + button.width / 2, Screen.height - button.y - button.height / 2, 0) : ScreenPoint(name);
 		Input.ReleaseFire1();
 		Frame();
 	}
@@ -172,7 +205,8 @@ public class Host
 		}
 		catch (ArgumentException e) { Console.WriteLine(e.Message); }
 		Console.WriteLine("[host] screens: " + string.Join(", ", Engine.Objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name))
-			+ " | texts: " + string.Join(", ", Engine.Objects.Where(o => o.GetComponent<TextMesh>()).Select(o => o.name + " " + o.GetComponent<TextMesh>().text)));
+			+ " | texts: " + string.Join(", ", Engine.Objects.Where(o => o.GetComponent<TextMesh>()).Select(o => o.name + " " + o.GetComponent<TextMesh>().text))
+			+ (GUI.drawn.Count > 0 ? " | gui: " + string.Join(", ", GUI.drawn) : ""));
 		return !Application.quitting;
 	}
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
-using System.Threading;
 using UnityEngine;
 using Xunit;
 
@@ -15,22 +14,18 @@ public class TweenDone : MonoBehaviour
 
 public class OtherTests
 {
-	// a click at GUI point (x, y), y from the top
-	static void Press(Host host, float x, float y)
-	{
-		Input.mousePosition = new Vector3(x, Screen.height - y, 0);
-		Input.ReleaseFire1();
-		host.Frame();
-	}
-
-	static Host Open<T>() where T : MonoBehaviour
+	// the test screen opened as the host opens it, its typed clicks in one line each
+	static Host Open(string screen)
 	{
 		foreach (Type ad in new[] { typeof(HZVideoAd), typeof(HZIncentivizedAd), typeof(HZInterstitialAd) })
 			((List<string>)ad.BaseType.GetField("fetched", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
-		Host host = Game.Start();
-		new GameObject(typeof(T).Name).AddComponent<T>();
-		host.Frame();
-		return host;
+		TwitterSNS.Instance().posts.Clear();
+		return new Host(false, Game.Prefs(), screen);
+	}
+
+	static void Clicks(Host host, params string[] buttons)
+	{
+		foreach (string button in buttons) { host.Act("click " + button); host.Wait(0.2f); }
 	}
 
 	static string Message() { return GUI.drawn.First(d => d.StartsWith("Label: ")); }
@@ -38,21 +33,10 @@ public class OtherTests
 	[Fact]
 	public void HeyzapScreenShowsTheListenersLines()
 	{
-		Host host = Open<Heyzaptest>();
-		Press(host, 100, 24);
-		host.Wait(0.2f);
-		Press(host, 300, 24);
-		host.Wait(0.2f);
+		Host host = Open("Heyzaptest");
+		Clicks(host, "Show Interstitioal", "Hide Interstitioal");
 		Assert.Equal("Label: null\n listener interstitial show\n listener interstitial hide\n listener interstitial hide", Message());
-		Press(host, 700, 456);
-		Press(host, 100, 72);
-		host.Wait(0.2f);
-		Press(host, 300, 72);
-		host.Wait(0.2f);
-		Press(host, 100, 120);
-		host.Wait(0.2f);
-		Press(host, 300, 120);
-		host.Wait(0.2f);
+		Clicks(host, "Clear", "Get Video", "Play Video", "Get Reward", "Play Video");
 		Assert.Equal("Label: \n in listener video available\n in listener video show\n in listener video hide\n in listener reward available"
 			+ "\n in listener reward show\n in listener reward incentivized_result_complete\n I have the reward\n in listener reward hide", Message());
 		Assert.Empty(Engine.errors);
@@ -61,24 +45,19 @@ public class OtherTests
 	[Fact]
 	public void HeyzapPlayVideoButtonsShowOnlyOnceFetched()
 	{
-		Host host = Open<Heyzaptest>();
+		Host host = Open("Heyzaptest");
 		Func<int> plays = () => GUI.drawn.Count(d => d == "Button: Play Video");
-		Press(host, 300, 72);
-		Press(host, 300, 120);
-		host.Wait(0.2f);
+		Clicks(host, "Play Video");
 		Assert.Equal(0, plays());
 		Assert.DoesNotContain("show", Message());
-		Press(host, 100, 72);
-		host.Wait(0.2f);
+		Clicks(host, "Get Reward");
 		Assert.Equal(1, plays());
-		Press(host, 100, 120);
-		host.Wait(0.2f);
+		Clicks(host, "Get Video");
 		Assert.Equal(2, plays());
-		Press(host, 300, 120);
-		host.Wait(0.2f);
+		Clicks(host, "Play Video");
 		Assert.Equal(1, plays());
-		Assert.Contains("reward show", Message());
-		Assert.DoesNotContain("video show", Message());
+		Assert.Contains("video show", Message());
+		Assert.DoesNotContain("reward show", Message());
 		Assert.Empty(Engine.errors);
 	}
 
@@ -105,22 +84,14 @@ public class OtherTests
 		var console = Console.Out;
 		try
 		{
-			Host host = Open<TwitterSNSTest>();
+			Host host = Open("TwitterSNSTest");
 			TwitterSNS twitter = TwitterSNS.Instance();
-			Press(host, 83, 40);
-			Press(host, 240, 40);
-			Press(host, 396, 40);
-			Press(host, 240, 110);
-			Press(host, 83, 110);
-			for (int i = 0; i < 500 && twitter.posts.Count < 5; i++) { host.Frame(); Thread.Sleep(10); }
+			Clicks(host, "Post Message", "Post Message (With Link)", "Post ScreenShot", "Follow User", "Post Image");
 			Assert.Matches(@"^message: This is a test message\. \(TEST MSGID: [0-9.]+\)$", twitter.posts[0]);
 			Assert.Matches(@"^message: Cool unity3d plugins here\. \(TEST MSGID: [0-9.]+\) http://www\.neatplug\.com$", twitter.posts[1]);
 			Assert.Equal(new[] { "screenshot: ScreenShot Description", "follow: neatplug", "image: 8 bytes: Image description" }, twitter.posts.Skip(2));
 			Console.SetOut(output);
-			Press(host, 396, 110);
-			Press(host, 240, 180);
-			Press(host, 83, 180);
-			Press(host, 240, 180);
+			Clicks(host, "Login", "Is User Logged In?", "Logout", "Is User Logged In?");
 			Console.SetOut(console);
 			Assert.Equal(new[] { "Twitter: logged in", "TwitterSNS.Instance().IsUserLoggedIn(): True", "Twitter: logged out", "TwitterSNS.Instance().IsUserLoggedIn(): False" },
 				output.ToString().Split(Environment.NewLine).Where(l => l.StartsWith("Twitter")));
@@ -140,9 +111,7 @@ public class OtherTests
 	[Fact]
 	public void TwitterImagePostWithNoServerFailsAndSaysSo()
 	{
-		Host host = Open<TwitterSNSTest>();
-		Press(host, 83, 110);
-		host.Wait(0.2f);
+		Clicks(Open("TwitterSNSTest"), "Post Image");
 		Assert.Empty(TwitterSNS.Instance().posts);
 		Assert.Equal(new[] { "Twitter: image is empty, nothing posted" }, Engine.errors);
 	}

@@ -38,14 +38,6 @@ public class RaceTests
 		return go;
 	}
 
-	static GameObject Bomb(Vector3 at)
-	{
-		GameObject bomb = Box("Bomb", at, Vector3.one * 0.1f);
-		bomb.collider.isTrigger = true;
-		bomb.AddComponent<Explosion>();
-		return bomb;
-	}
-
 	class Near : IEqualityComparer<Vector3>
 	{
 		public bool Equals(Vector3 a, Vector3 b) { return Vector3.Distance(a, b) < 0.01f; }
@@ -157,6 +149,10 @@ public class RaceTests
 		Assert.Equal("Interfaces", Application.loadedLevelName);
 		Assert.True(Shown("Upgrade(Clone)"));
 		Assert.True(Game.Playing("MenuSound"));
+		Transform all = GameObject.Find("Main CameraAll").transform;
+		float angle = all.eulerAngles.y;
+		host.Frame();
+		Assert.NotEqual(angle, all.eulerAngles.y);
 		Game.Press(host, "play_Start");
 		host.Wait(1);
 		host.Hold("UpArrow", 1);
@@ -191,12 +187,11 @@ public class RaceTests
 	public void ExplosionInThePathPushesTheCarAndBlasts(int stopFx)
 	{
 		Host host = Game.Race(false, Game.Prefs("stopFx=" + stopFx));
-		Bomb(new Vector3(20, 0, 0));
-		GameObject crate = Box("Crate", new Vector3(25, 0, 3), Vector3.one), far = Box("Far", new Vector3(40, 0, 3), Vector3.one);
+		GameObject crate = Box("Crate", new Vector3(255, 0, 3), Vector3.one), far = Box("Far", new Vector3(270, 0, 3), Vector3.one);
 		crate.AddComponent<Rigidbody>();
 		far.AddComponent<Rigidbody>();
 		Run(() => Shown("Explosion_Fire(Clone)"), Host.FrameTime, KeyCode.UpArrow);
-		Assert.InRange(Car.position.x, 15, 20);
+		Assert.InRange(Car.position.x, 245, 250);
 		Assert.Equal(stopFx == 0, Game.Playing("Explosion_01"));
 		Assert.True(Car.rigidbody.velocity.y > 0);
 		host.Frame();
@@ -205,6 +200,11 @@ public class RaceTests
 		Assert.Equal(0, far.rigidbody.velocity.magnitude);
 		host.Wait(2);
 		Assert.False(Shown("Explosion_Fire(Clone)"));
+		// the car lands and drives on into the wheels' mine
+		Run(() => Shown("Explosion_Dirt(Clone)"), Host.FrameTime, KeyCode.UpArrow);
+		Assert.InRange(Car.position.x, 595, 600);
+		host.Frame();
+		Assert.True(Shown("Praf"));
 		Assert.Empty(Engine.errors);
 	}
 
@@ -234,22 +234,14 @@ public class RaceTests
 		Game.Press(host, "play_Start");
 		host.Wait(1);
 		Camera cam = Camera.main;
-		GameObject sound = new GameObject("SoundCorner"), panel = new GameObject("Panel");
-		sound.AddComponent<ArrangeRightSound>();
-		sound.transform.parent = panel.transform.parent = cam.transform;
-		panel.transform.localPosition = new Vector3(0, 0, 1);
-		panel.transform.localScale = Vector3.one * 0.1f;
-		panel.AddComponent<MeshRenderer>();
-		HudPanelRightScript hud = panel.AddComponent<HudPanelRightScript>();
-		hud.distLatime = hud.distInaltime = 20;
 		host.Hold("UpArrow", 3);
 		Func<Transform, Vector3> screen = t => cam.WorldToScreenPoint(t.position);
 		Vector3 c = cam.WorldToScreenPoint(Car.position - Car.rigidbody.velocity * Host.FrameTime);
 		Assert.Equal(new Vector3(Screen.width / 2f, Screen.height / 2f, c.z), c, new Near());
 		Assert.Equal(new Vector3(0, 0, 1), screen(GameObject.Find("AlignLeft").transform), new Near());
 		Assert.Equal(new Vector3(Screen.width, 0, 1), screen(GameObject.Find("AlignRight").transform), new Near());
-		Assert.Equal(new Vector3(Screen.width, Screen.height, 0.4f), screen(sound.transform), new Near());
-		Vector3 p = screen(panel.transform);
+		Assert.Equal(new Vector3(Screen.width, Screen.height, 0.4f), screen(GameObject.Find("AlignRightSound").transform), new Near());
+		Vector3 p = screen(GameObject.Find("HudPanelRight").transform);
 		Assert.InRange(p.x, Screen.width / 2f, Screen.width - 20);
 		Assert.InRange(p.y, Screen.height / 2f, Screen.height - 20);
 		Assert.Empty(Engine.errors);
@@ -355,10 +347,11 @@ public class RaceTests
 		for (int level = 0; level < 6; level++)
 		{
 			Host host = Game.Race(false, Game.Prefs("rotiUpgrade=" + level));
-			float[] push = new[] { "RoataFL", "Caroserie" }.Select(part =>
+			// each of the track's mines moved onto the part it meets
+			float[] push = new[] { new[] { "RoataFL", "Mine_Dirt" }, new[] { "Caroserie", "Mine_Fire" } }.Select(part =>
 			{
 				Vector3 v = Car.rigidbody.velocity;
-				Bomb(GameObject.Find(part).transform.position + v * Host.FrameTime);
+				GameObject.Find(part[1]).transform.position = GameObject.Find(part[0]).transform.position + v * Host.FrameTime;
 				host.Frame();
 				return Car.rigidbody.velocity.y - v.y;
 			}).ToArray();

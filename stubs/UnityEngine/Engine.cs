@@ -78,7 +78,7 @@ namespace UnityEngine
 				foreach (MonoBehaviour b in toStart) if (!b.started) { b.started = true; Send(b, "Start"); }
 			foreach (string message in new[] { "Update", "LateUpdate", "OnGUI" })
 			{
-				if (message == "OnGUI") GUI.drawn.Clear();
+				if (message == "OnGUI") { GUI.drawn.Clear(); GUI.buttons.Clear(); }
 				foreach (MonoBehaviour b in Live<MonoBehaviour>().Where(b => b.started).ToList()) if (b.enabled && !b.dead) Send(b, message);
 			}
 			foreach (Timer t in invokes.Where(t => t.frame < Time.frameCount && Time.now >= t.due).ToList())

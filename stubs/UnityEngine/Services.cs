@@ -80,13 +80,16 @@ namespace UnityEngine
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 	}
 
-	// what OnGUI drew this frame is kept in drawn, for the host
+	// what OnGUI drew this frame is kept in drawn, and each button's rect by its text and by its first line (the first drawn), for the host
 	public static class GUI
 	{
 		public static readonly List<string> drawn = new List<string>();
+		public static readonly Dictionary<string, Rect> buttons = new Dictionary<string, Rect>();
 		public static bool Button(Rect position, string text)
 		{
 			drawn.Add("Button: " + text);
+			buttons.TryAdd(text.Replace('\n', ' '), position);
+			buttons.TryAdd(text.Split('\n')[0], position);
 			return Input.GetButtonUp("Fire1") && position.Contains(new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y));
 		}
 		public static void Label(Rect position, string text) { drawn.Add("Label: " + text); }
@@ -179,7 +182,8 @@ namespace UnityEngine
 			else get = client.GetByteArrayAsync(host.TrimEnd('/') + uri.PathAndQuery);
 		}
 
-		public bool isDone { get { return get == null || get.IsCompleted; } }
+		// the host runs frames faster than real time, so the first frame that asks waits for the answer
+		public bool isDone { get { if (get != null) ((IAsyncResult)get).AsyncWaitHandle.WaitOne(); return true; } }
 		public string error { get { return fail ?? (get.IsCompletedSuccessfully ? null : get.Exception.GetBaseException().Message); } }
 		public byte[] bytes { get { return error == null ? get.Result : new byte[0]; } }
 	}
