@@ -17,7 +17,7 @@ public static class Game
 		return file;
 	}
 
-	public static Host Start(bool touch = false, string prefs = null)
+	public static Host Start(bool touch = false, string prefs = null, string testScreen = null)
 	{
 		GA.API.Design.events.Clear();
 		TwitterSNS.Instance().posts.Clear();
@@ -25,7 +25,7 @@ public static class Game
 		Facebook.FB.FeedError = null;
 		foreach (string e in new[] { "onShareSuccess", "onErrorMessage" })
 			typeof(FbEvents).GetField(e, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).SetValue(null, null);
-		Host host = new Host(touch, prefs ?? Prefs());
+		Host host = new Host(touch, prefs ?? Prefs(), testScreen);
 		host.Wait(1);
 		return host;
 	}

@@ -19,8 +19,7 @@ public class OtherTests
 	{
 		foreach (Type ad in new[] { typeof(HZVideoAd), typeof(HZIncentivizedAd), typeof(HZInterstitialAd) })
 			((List<string>)ad.BaseType.GetField("fetched", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).GetValue(null)).Clear();
-		TwitterSNS.Instance().posts.Clear();
-		return new Host(false, Game.Prefs(), screen);
+		return Game.Start(false, null, screen);
 	}
 
 	static void Clicks(Host host, params string[] buttons)
