@@ -204,6 +204,7 @@ public class Host
 			}
 		}
 		catch (ArgumentException e) { Console.WriteLine(e.Message); }
+		catch (FormatException e) { Console.WriteLine(e.Message); }
 		Console.WriteLine("[host] screens: " + string.Join(", ", Engine.Objects.Where(o => o.name.EndsWith("(Clone)")).Select(o => o.name))
 			+ " | texts: " + string.Join(", ", Engine.Objects.Where(o => o.GetComponent<TextMesh>()).Select(o => o.name + " " + o.GetComponent<TextMesh>().text))
 			+ (GUI.drawn.Count > 0 ? " | gui: " + string.Join(", ", GUI.drawn) : ""));

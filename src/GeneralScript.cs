@@ -109,7 +109,7 @@ public class GeneralScript : MonoBehaviour
 			numberOfLevelRestart = PlayerPrefs.GetInt("numberOfLevelRestart");
 		}
 		else
-		   PlayerPrefs.GetInt("numberOfLevelRestart",numberOfLevelRestart);
+		   PlayerPrefs.SetInt("numberOfLevelRestart",numberOfLevelRestart);
 		
 		if(PlayerPrefs.HasKey("numberOfStartGame"))
 		{
@@ -139,7 +139,7 @@ public class GeneralScript : MonoBehaviour
 			bestRecordDistance = PlayerPrefs.GetFloat("bestRecordDistance");
 		}
 		else
-		  PlayerPrefs.GetFloat("bestRecordDistance",bestRecordDistance);
+		  PlayerPrefs.SetFloat("bestRecordDistance",bestRecordDistance);
 		
 		if(PlayerPrefs.HasKey("totalCoinsStatistics"))
 		{
@@ -160,7 +160,7 @@ public class GeneralScript : MonoBehaviour
 			totalDistanceStatistics = PlayerPrefs.GetFloat("totalDistanceStatistics");
 		}
 		else
-		   PlayerPrefs.GetFloat("totalDistanceStatistics",totalDistanceStatistics);
+		   PlayerPrefs.SetFloat("totalDistanceStatistics",totalDistanceStatistics);
 		
 		if(PlayerPrefs.HasKey("stopFx"))
 		{

@@ -5,14 +5,16 @@ public class Heyzaptest : MonoBehaviour {
 	
 	private string message = "null";
 	
-	private float screenWidth = Screen.width /4;
-	private float screenHeight = Screen.height/10;
+	private float screenWidth;
+	private float screenHeight;
 	private bool reward;
 	
 	public string heyZapId ;
 
 	void  Start () {
 		
+		screenWidth = Screen.width /4;
+		screenHeight = Screen.height/10;
 		HeyzapAds.start(heyZapId, HeyzapAds.FLAG_NO_OPTIONS);
 		
 		HZVideoAd.AdDisplayListener videoDidDisplay  = (adState, adTag)=>

@@ -43,13 +43,13 @@ public class HudPanelRightScript : MonoBehaviour {
 			break;
 			case "JosDreapta":
 			{
-				panel2DPos = new Vector2(screenWidth-distLatime-panelSize.width/2, distInaltime-panelSize.height/2);
+				panel2DPos = new Vector2(screenWidth-distLatime-panelSize.width/2, distInaltime+panelSize.height/2);
 				
 			}
 			break;
 			case "JosStanga":
 			{
-				panel2DPos = new Vector2(distLatime+panelSize.width/2, distInaltime-panelSize.height/2);
+				panel2DPos = new Vector2(distLatime+panelSize.width/2, distInaltime+panelSize.height/2);
 				
 			}
 			break;			

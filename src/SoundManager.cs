@@ -16,6 +16,7 @@ public class SoundManager : MonoBehaviour
 		if(inlocuieste)
 		{
 			stopLoopSounds();
+			foreach(AudioSource veche in loopSounds) Destroy(veche);
 			loopSounds.Clear();
 		}
 		AudioSource sursa = gameObject.AddComponent<AudioSource>();

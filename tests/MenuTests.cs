@@ -22,6 +22,7 @@ public class MenuTests
 		Assert.Empty(Engine.errors);
 		Host host = new Host(false, prefs);
 		host.Wait(3.1f);
+		Assert.True(host.Act("wait x") && host.Act("hold UpArrow"));
 		Assert.False(GameObject.Find("LoadingStartGame(Clone)"));
 		Assert.Contains("EnterGame:02", GA.API.Design.events);
 		Assert.Empty(Engine.errors);
@@ -328,6 +329,7 @@ public class MenuTests
 		Input.mousePosition = host.ScreenPoint("OptionsButton");
 		host.Frame();
 		Assert.Equal("OptionsButtonDown", options.sprite.name);
+		Assert.Equal(0.08f, GameObject.Find("button_Arcade").transform.localScale.x, 4);
 		Input.mousePosition = host.ScreenPoint("GooglePlay");
 		host.Frame();
 		host.Frame();

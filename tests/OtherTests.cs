@@ -112,7 +112,7 @@ public class OtherTests
 	{
 		Clicks(Open("TwitterSNSTest"), "Post Image");
 		Assert.Empty(TwitterSNS.Instance().posts);
-		Assert.Equal(new[] { "Twitter: image is empty, nothing posted" }, Engine.errors);
+		Assert.Equal(new[] { "Couldn't resolve host 'www.neatplug.com': no network here (WWW_BASE_URL is not set)" }, Engine.errors);
 	}
 
 	[Fact]

@@ -244,6 +244,12 @@ public class RaceTests
 		Vector3 p = screen(GameObject.Find("HudPanelRight").transform);
 		Assert.InRange(p.x, Screen.width / 2f, Screen.width - 20);
 		Assert.InRange(p.y, Screen.height / 2f, Screen.height - 20);
+		// set to a bottom corner, the panel sits above the margin
+		Engine.buildScene += s => Game.Get<HudPanelRightScript>("HudPanelRight").positions = HudPanelRightScript.Pozitii.JosDreapta;
+		host.Click("Pause");
+		host.Click("RestartLevelMenu");
+		host.Wait(1);
+		Assert.InRange(Camera.main.WorldToScreenPoint(GameObject.Find("HudPanelRight").transform.position).y, 20, Screen.height / 2f);
 		Assert.Empty(Engine.errors);
 	}
 

@@ -162,7 +162,7 @@ public class LevelManager : MonoBehaviour {
 			baraFuel.transform.localScale=new Vector3(0,baraFuel.transform.localScale.y,baraFuel.transform.localScale.z);
 			checkGameEnd();
 		}
-		else {
+		else if(!emptyFuel){
 				baraFuel.transform.localScale=new Vector3(tempScaleFuelX*timeManager.GetFloatTime()/fuelTank[generalScript.combustibilUpgrade],baraFuel.transform.localScale.y,baraFuel.transform.localScale.z);
 		}
 		

@@ -55,6 +55,9 @@ public class ButtonPressEffect : MonoBehaviour {
 					}
 				
 				}
+				else{
+					gameObject.transform.localScale = new Vector3(scaleUp, scaleUp, scaleUp);
+				}
 			}
 			else{
 				if(gameObject.transform.localScale != new Vector3(scaleUp, scaleUp, scaleUp)){
@@ -82,7 +85,7 @@ public class ButtonPressEffect : MonoBehaviour {
 								gameObject.transform.localScale = new Vector3(scaleUp, scaleUp, scaleUp);
 							}
 					} 
-					if (touch.phase == TouchPhase.Canceled){
+					if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended){
 						gameObject.transform.localScale = new Vector3(scaleUp, scaleUp, scaleUp);
 					}
 				}

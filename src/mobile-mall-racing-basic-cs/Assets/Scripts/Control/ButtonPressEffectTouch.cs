@@ -72,7 +72,7 @@ public class ButtonPressEffectTouch : MonoBehaviour {
 							gameObject.transform.localScale = new Vector3(scaleUp, scaleUp, scaleUp);
 						}
 					} 
-					if (touch.phase == TouchPhase.Canceled){
+					if (touch.phase == TouchPhase.Canceled || touch.phase == TouchPhase.Ended){
 						gameObject.transform.localScale = new Vector3(scaleUp, scaleUp, scaleUp);
 					}
 				}

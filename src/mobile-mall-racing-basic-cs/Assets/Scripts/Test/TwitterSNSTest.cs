@@ -2,8 +2,12 @@ using UnityEngine;
 using System.Collections;
 
 public class TwitterSNSTest : MonoBehaviour {
-    float _buttonWidth = ( Mathf.Min(Screen.height, Screen.width) - 40) / 3;
+    float _buttonWidth;
     float _buttonHeight = 60;
+
+    void Start() {
+        _buttonWidth = ( Mathf.Min(Screen.height, Screen.width) - 40) / 3;
+    }
 
     void OnGUI() {
         if (GUI.Button(new Rect(10, 10, _buttonWidth, _buttonHeight), "Post Message\n(Without Link)")) {
@@ -41,6 +45,10 @@ public class TwitterSNSTest : MonoBehaviour {
     IEnumerator LoadImageFromWeb(string url) {
         WWW www = new WWW(url);
         yield return www;
+        if (www.error != null) {
+            Debug.LogError(www.error);
+            yield break;
+        }
 
         byte[] imgBytes = www.bytes;
         TwitterSNS.Instance().PostImage(imgBytes, "Image description");
