@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 public class HudPanelRightScript : MonoBehaviour {
@@ -14,7 +13,6 @@ public class HudPanelRightScript : MonoBehaviour {
 	private GameObject cameraRef;
 	public enum Pozitii {SusDreapta,SusStanga,JosDreapta,JosStanga};
 	public Pozitii positions;
-	private static Dictionary<string, int> cr;
 	// Use this for initialization
 	void Start ()
 	{	
@@ -23,7 +21,7 @@ public class HudPanelRightScript : MonoBehaviour {
 		
 		newPos = cameraRef.camera.WorldToScreenPoint(transform.position);
 		
-		panelSize = GUIRectWithObject(((Component)transform).gameObject);			
+		panelSize = GUIRectWithObject(transform.gameObject);			
 		panelSize.width *= transform.localScale.x;
 		panelSize.height *= transform.localScale.x;
 		

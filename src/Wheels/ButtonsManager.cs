@@ -64,7 +64,6 @@ public class ButtonsManager : MonoBehaviour
 	//fb
 	public static bool shareScore;
 	
-	static HZIncentivizedAd.AdDisplayListener cg;
 	
 	
 	
